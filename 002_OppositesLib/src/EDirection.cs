@@ -1,0 +1,13 @@
+namespace OppositesLib
+{
+    /// <summary>
+    /// Each member's integer value comes from its order, so reordering changes stored values.
+    /// </summary>
+    public enum EDirection
+    {
+        Up,
+        Down,
+        Left,
+        Right
+    }
+}
