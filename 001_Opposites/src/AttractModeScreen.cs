@@ -25,6 +25,19 @@ namespace Opposites
             CoveredByOtherScreens = false;
             CoverOtherScreens = true;
         }
+        public override void LoadContent()
+        {
+            base.LoadContent();
+
+            // A tap anywhere on the demo leaves it.
+            var tap = new RelativeLayoutButton()
+            {
+                Size = ResolutionBuddy.Resolution.ScreenArea.Size.ToVector2(),
+                IsQuiet = true,
+            };
+            tap.OnClick += QuitGameMenuEntry_OnClick;
+            AddItem(tap);
+        }
         #endregion
 
         /// <summary>

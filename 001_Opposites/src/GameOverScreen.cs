@@ -38,6 +38,27 @@ namespace Opposites
         }
 
 
+        public override void LoadContent()
+        {
+            base.LoadContent();
+
+            Listener = ScreenManager.Game.Services.GetService<IClutchPlayListener>();
+            _adManager = ScreenManager.Game.Services.GetService<IAdManager>();
+
+            _timer.Start(2.0f);
+            _shareTimer.Start(2.5f);
+            _autoQuit.Start(10.0f);
+
+            // A tap anywhere on the screen quits to the menu.
+            var tap = new RelativeLayoutButton()
+            {
+                Size = ResolutionBuddy.Resolution.ScreenArea.Size.ToVector2(),
+                IsQuiet = true,
+            };
+            tap.OnClick += QuitGameMenuEntrySelection;
+            AddItem(tap);
+        }
+
         #region Update and Draw
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {

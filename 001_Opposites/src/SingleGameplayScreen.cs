@@ -26,7 +26,7 @@ namespace Opposites
             this.p1ControlLayout = new PlayerControlLayout(true, TransitionWipeType.RightToLeft, this)
             {
                 Position = new Point(ResolutionBuddy.Resolution.TitleSafeArea.Left, ResolutionBuddy.Resolution.TitleSafeArea.Bottom),
-                Horizontal = HorizontalAlignment.Right,
+                Horizontal = HorizontalAlignment.Left,
                 Vertical = VerticalAlignment.Bottom
             };
             AddItem(this.p1ControlLayout);
