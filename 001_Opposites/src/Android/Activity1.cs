@@ -7,8 +7,6 @@ using Android.Runtime;
 using ExternalStorageBuddy;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input.Touch;
-using RenderBuddy;
-using StateMachineBuddy;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Crashes;
 
