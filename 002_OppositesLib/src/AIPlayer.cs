@@ -131,20 +131,21 @@ namespace OppositesLib
 
         /// <summary>
         /// Weighs a landed shape by TetrisValues: the lines it would clear, the cells of its own
-        /// kind it leaves shut in behind it, how far it stands out toward its entry edge, and how
-        /// near it sits to the middle of the field.
+        /// kind it shuts in behind it, how far its blocks stand out toward its entry edge on
+        /// average, and how far from the middle it lands (both players' shapes enter in the middle,
+        /// so a positive CenterFieldWeight keeps the middle free).
         /// </summary>
         private float Evaluate(GameField gameField, Tetrad landed)
         {
             var width = gameField.IsHorizontalGame ? gameField.Height : gameField.Width;
             var numLines = gameField.IsHorizontalGame ? gameField.Width : gameField.Height;
+            var step = GameField.Step(DropDirection);
 
             var linesCleared = landed.Blocks.Select(gameField.LineOf).Distinct().Count(line =>
                 Enumerable.Range(0, width).All(i => gameField.GetCell(line, i) != BrickCheck
                                                     || landed.Blocks.Any(block => gameField.LineOf(block) == line && Sideways(gameField, block) == i)));
 
             var cellsShadowed = 0;
-            var step = GameField.Step(DropDirection);
             foreach (var block in landed.Blocks)
             {
                 for (var cell = block + step;
@@ -155,16 +156,16 @@ namespace OppositesLib
                 }
             }
 
-            // Distance from the entry edge, counted in the drop direction.
-            var heightAdded = numLines - landed.Blocks.Min(block =>
-                (step.X + step.Y > 0) ? gameField.LineOf(block) : numLines - 1 - gameField.LineOf(block));
+            // A block's depth is its distance from the entry edge.
+            var heightAdded = numLines - (float) landed.Blocks.Average(block =>
+                step.X + step.Y > 0 ? gameField.LineOf(block) : numLines - 1 - gameField.LineOf(block));
 
-            var offCenter = Math.Abs((float) landed.Blocks.Average(block => Sideways(gameField, block)) - (width - 1)/2f);
+            var fromCenter = Math.Abs((float) landed.Blocks.Average(block => Sideways(gameField, block)) - (width - 1)/2f);
 
             return TetrisValues.LinesClearedWeight*linesCleared
                    + TetrisValues.CellsShadowedWeight*cellsShadowed
                    + TetrisValues.HeightAddedWeight*heightAdded
-                   - TetrisValues.CenterFieldWeight*offCenter;
+                   + TetrisValues.CenterFieldWeight*fromCenter;
         }
 
         #endregion
