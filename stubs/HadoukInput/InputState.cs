@@ -26,6 +26,12 @@ namespace HadoukInput
         public GamePadState[] LastGamePadStates { get; } = new GamePadState[MaxInputs];
 
         /// <summary>
+        /// The game window whose mouse and touches are read; without one only injected pointers
+        /// count.
+        /// </summary>
+        public GameWindow Window { get; set; }
+
+        /// <summary>
         /// Game-coordinate positions of the mouse clicks and touches that began this frame.
         /// </summary>
         public List<Vector2> Presses { get; } = new List<Vector2>();
@@ -70,8 +76,20 @@ namespace HadoukInput
         {
             Presses.Clear();
             Held.Clear();
+            if (Window != null)
+            {
+                ReadDevices();
+            }
+            Presses.AddRange(_nextPresses);
+            Held.AddRange(_nextPresses);
+            Held.AddRange(_nextHeld);
+            _nextPresses.Clear();
+            _nextHeld.Clear();
+        }
 
-            var mouse = Mouse.GetState();
+        private void ReadDevices()
+        {
+            var mouse = Mouse.GetState(Window);
             if (mouse.LeftButton == ButtonState.Pressed)
             {
                 var position = Resolution.ScreenToGameCoord(mouse.Position.ToVector2());
@@ -95,12 +113,6 @@ namespace HadoukInput
                     Held.Add(position);
                 }
             }
-
-            Presses.AddRange(_nextPresses);
-            Held.AddRange(_nextPresses);
-            Held.AddRange(_nextHeld);
-            _nextPresses.Clear();
-            _nextHeld.Clear();
         }
     }
 }

@@ -23,9 +23,16 @@ namespace MenuBuddy
         }
 
         /// <summary>
-        /// The input read at the start of each update.
+        /// The input read at the start of each update, the game window's pointer included once
+        /// the component is initialized.
         /// </summary>
         public InputState Input { get; } = new InputState();
+
+        public override void Initialize()
+        {
+            Input.Window = Game.Window;
+            base.Initialize();
+        }
 
         public SpriteBatch SpriteBatch { get; private set; }
         public DrawHelper DrawHelper { get; private set; }
