@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ClutchPlayBuddy;
 using HighScoreBuddy;
 using MenuBuddy;
 using Microsoft.Xna.Framework;
@@ -188,6 +189,21 @@ namespace Opposites.Tests
             game.Step(9.5f);
             Assert.Same(gameOver, game.Top);
             AssertBackOnANewMenu(game, menu, 3);
+        }
+
+        [Fact]
+        public void GameOverAsksToShareAClutchPlay()
+        {
+            using var game = TestGame.Start();
+            Initials(game);
+            game.Services.GetService<IClutchPlayListener>().AddPlay(600, "300 Point Double");
+            game.Step(0.5f);
+            game.Tap(game.Button("Back"));
+
+            Assert.True(game.StepUntil(() => game.Top is ShareMessageBox, 3));
+            game.Step(0.5f);
+            game.Tap(game.Button("OK"));
+            Assert.True(game.StepUntil(() => IsGameOver(game.Top), 2));
         }
 
         [Fact]
