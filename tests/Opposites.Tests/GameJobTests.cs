@@ -72,6 +72,17 @@ namespace Opposites.Tests
             return screen;
         }
 
+        /// <summary>
+        /// Leaves the initials screen by its Back button; returns the game-over screen that follows.
+        /// </summary>
+        private static IScreen CancelInitials(TestGame game)
+        {
+            Initials(game);
+            game.Step(0.5f);
+            game.Tap(game.Button("Back"));
+            return game.Top;
+        }
+
         private static void AssertBackOnANewMenu(TestGame game, IScreen oldMenu, float seconds)
         {
             Assert.True(game.StepUntil(() => game.Top is MainMenuScreen && game.Top != oldMenu, seconds));
@@ -162,10 +173,7 @@ namespace Opposites.Tests
         {
             using var game = TestGame.Start();
             var menu = game.Top;
-            Initials(game);
-            game.Step(0.5f);
-            game.Tap(game.Button("Back"));
-            var gameOver = game.Top;
+            var gameOver = CancelInitials(game);
             Assert.True(IsGameOver(gameOver));
 
             game.Step(1.5f);
@@ -181,10 +189,7 @@ namespace Opposites.Tests
         {
             using var game = TestGame.Start();
             var menu = game.Top;
-            Initials(game);
-            game.Step(0.5f);
-            game.Tap(game.Button("Back"));
-            var gameOver = game.Top;
+            var gameOver = CancelInitials(game);
 
             game.Step(9.5f);
             Assert.Same(gameOver, game.Top);
@@ -195,10 +200,8 @@ namespace Opposites.Tests
         public void GameOverAsksToShareAClutchPlay()
         {
             using var game = TestGame.Start();
-            Initials(game);
             game.Services.GetService<IClutchPlayListener>().AddPlay(600, "300 Point Double");
-            game.Step(0.5f);
-            game.Tap(game.Button("Back"));
+            CancelInitials(game);
 
             Assert.True(game.StepUntil(() => game.Top is ShareMessageBox, 3));
             game.Step(0.5f);
