@@ -222,9 +222,9 @@ namespace Opposites
                     currentHumanPlayer.Controller.Update(input);
                 }
 
-                // No break after a death, so if both players die in the same update GameOver runs
-                // for each of them.
-                if (!Players[i].UpdateInput(GameField, Time, CombinedScoreCard, otherPlayer))
+                // Both players still update, but the game ends once even if both die in the same
+                // update.
+                if (!Players[i].UpdateInput(GameField, Time, CombinedScoreCard, otherPlayer) && !IsGameOver)
                 {
                     // player returns false if they died
                     GameOver(i);
@@ -262,11 +262,11 @@ namespace Opposites
             // sending to the server
             GameAnalytics analytics = ScreenManager.Game.Services.GetService<IAnalytics>() as GameAnalytics;
             // The second argument is true when player one did not lose.
-            analytics.GameEnded(SinglePlayer, loser != 0);
-            analytics.PlayerStats(CombinedScoreCard, true);
+            analytics?.GameEnded(SinglePlayer, loser != 0);
+            analytics?.PlayerStats(CombinedScoreCard, true);
             foreach (Player player in Players)
             {
-                analytics.PlayerStats(player.ScoreCard, false);
+                analytics?.PlayerStats(player.ScoreCard, false);
             }
             #endregion
             

@@ -8,6 +8,7 @@ using HighScoreBuddy;
 using MenuBuddy;
 using Microsoft.Xna.Framework;
 using OppositesLib;
+using Palantir.Analytics;
 using PerpetualEngine.Storage;
 using ResolutionBuddy;
 using Xunit;
@@ -108,6 +109,7 @@ namespace Opposites.Tests
             Assert.IsType<HumanPlayer>(players[0]);
             Assert.IsType<AIPlayer>(players[1]);
             Assert.Equal("1", game.Tracked("Start Game").Single().Properties["numPlayer"]);
+            Assert.True(Resolution.ScreenArea.Contains(game.Button("<").Rect));
             var x = players[0].CurrentShape.Position.X;
             game.Tap(game.Button("<"));
             Assert.Equal(x - 1, players[0].CurrentShape.Position.X);
@@ -149,6 +151,18 @@ namespace Opposites.Tests
             Assert.Equal(new[] {"BAA", "BOT"}, Names(game, OppositesHighScoreTable.HighScoreSingleTableName).OrderBy(n => n));
             Assert.Equal(new[] {"BAA & BOT"}, Names(game, OppositesHighScoreTable.HighScoreTeamTableName));
             Assert.Equal("BAA", SimpleStorage.EditGroup("high scores").Get("p1"));
+        }
+
+        [Fact]
+        public void LostMatchEndsWithoutGameAnalytics()
+        {
+            using var game = TestGame.Start();
+            game.Services.RemoveService(typeof(IAnalytics));
+            game.Services.AddService<IAnalytics>(new SegmentAnalytics(null));
+            StartMatch(game, true);
+            PlayToEnd(game);
+
+            Assert.IsType<EnterInitialsScreen>(game.Top);
         }
 
         [Fact]
