@@ -68,8 +68,7 @@ namespace OppositesLib
                 || HasDailyHighScores && highScores.IsDailyHighScore(table, scoreCard.Score, NumDailyHighScores))
             {
                 highScores.AddHighScore(table, scoreCard.Score, scoreCard.PlayerName, null);
-                // The message shows the player's name in the {0} slot, not the score.
-                messageDisplay.ShowMessage(string.Format(message, scoreCard.PlayerName), Color.Yellow);
+                messageDisplay.ShowMessage(string.Format(message, scoreCard.Score), Color.Yellow);
             }
         }
 

@@ -38,7 +38,7 @@ namespace Opposites.Tests
             Assert.True(OppositesHighScoreTable.CheckForHighScores(team, new HighScoreTable(path)));
             OppositesHighScoreTable.AddHighScores(team, new HighScoreTable(path), toasts);
 
-            Assert.Equal(new[] { "Combined High Score: ABC" }, toasts.Messages);
+            Assert.Equal(new[] { "Combined High Score: 100" }, toasts.Messages);
             var saved = Assert.Single(new HighScoreTable(path).GetHighScoreList(OppositesHighScoreTable.HighScoreTeamTableName, false));
             Assert.Equal(("ABC", 100u), (saved.Initials, saved.Score));
         }
