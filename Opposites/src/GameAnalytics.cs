@@ -120,7 +120,7 @@ namespace Opposites
         {
             Dictionary<string, object> properties = new Dictionary<string, object>
             {
-                { "side", score.P1orP2 ? "1" : "2" },
+                { "side", score.IsPlayerOne ? "1" : "2" },
                 { "isAI", score.IsAi.ToString() },
                 { "singles", score.Singles },
                 { "doubles", score.Doubles },

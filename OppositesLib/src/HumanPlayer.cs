@@ -60,30 +60,30 @@ namespace OppositesLib
 
             // This flag is set by the rotate calls and then used only to decide whether the rotate
             // sound plays.
-            bool hasShapeCollided = false;
+            bool rotated = false;
 
             if (Controller.Clockwise)
             {
-                CurrentShape = gameField.RotateRight(CurrentShape, ref hasShapeCollided);
+                CurrentShape = gameField.RotateRight(CurrentShape, ref rotated);
             }
             else if (Controller.CounterClockwise)
             {
-                CurrentShape = gameField.RotateLeft(CurrentShape, ref hasShapeCollided);
+                CurrentShape = gameField.RotateLeft(CurrentShape, ref rotated);
             }
 
-            if (hasShapeCollided)
+            if (rotated)
             {
                 PlaySound(EGameSound.rotate);
             }
-            // hardDrop tells later steps the piece has landed, whether from the fast drop, an auto
-            // drop or a soft drop. isHard stays true only for the fast drop, so the hard-drop
-            // sound plays only then.
+            // hasShapeCollided tells later steps the piece has landed, whether from the fast drop,
+            // an auto drop or a soft drop. hardDrop stays true only for the fast drop, so the
+            // hard-drop sound plays only then.
+            bool hasShapeCollided = false;
             bool hardDrop = false;
-            bool isHard = false;
             if (Controller.FastDrop)
             {
+                hasShapeCollided = true;
                 hardDrop = true;
-                isHard = true;
                 // Hard drop scores 2 points per cell fallen on both the player's card and the
                 // combined card.
                 uint dist = gameField.FastDrop(CurrentShape);
@@ -94,14 +94,14 @@ namespace OppositesLib
 
             // Each of these steps returns at once if an earlier step already landed the piece, so
             // at most one landing is handled per frame.
-            AutoDrop(gameField, time, ref hardDrop);
+            AutoDrop(gameField, time, ref hasShapeCollided);
 
-            CheckSoftDropMovement(gameField, time, Controller, combinedScoreCard, ref hardDrop);
+            CheckSoftDropMovement(gameField, time, Controller, combinedScoreCard, ref hasShapeCollided);
 
-            CheckHorizontalInput(gameField, Controller, hardDrop);
+            CheckHorizontalInput(gameField, Controller, hasShapeCollided);
 
             // When nothing landed, skip the landing step and report the game as still going.
-            return !hardDrop || ShapeCollided(gameField, combinedScoreCard, isHard);
+            return !hasShapeCollided || ShapeCollided(gameField, combinedScoreCard, hardDrop);
         }
 
         /// <summary>

@@ -160,7 +160,7 @@ namespace OppositesLib
         /// scored, and only then is the next shape promoted. The result is false when that shape
         /// cannot be placed.
         /// </summary>
-        protected bool ShapeCollided(GameField gameField, ScoreCard combinedScorecard, bool hardDrop)
+        protected bool ShapeCollided(GameField gameField, ScoreCard combinedScoreCard, bool hardDrop)
         {
             AutoDropTimer.Start(AutoDropDelay());
             // The initial soft-drop delay, not the repeat delay, keeps a held drop key from
@@ -172,7 +172,7 @@ namespace OppositesLib
             int linesCleared = gameField.AddShapeToBricks(CurrentShape, DropDirection);
 
             ScoreCard.CalculateScore(linesCleared);
-            combinedScorecard.CalculateScore(linesCleared);
+            combinedScoreCard.CalculateScore(linesCleared);
 
             if (linesCleared >= 1)
             {

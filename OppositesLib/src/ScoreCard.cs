@@ -18,7 +18,7 @@ namespace OppositesLib
 
         public int ClearedLines { get; set; }
 
-        public bool P1orP2 { get; set; }
+        public bool IsPlayerOne { get; set; }
 
         public bool IsAi { get; set; }
 
@@ -69,7 +69,7 @@ namespace OppositesLib
             IsSinglePlayer = singlePlayer;
             HighestCombo = 0;
 
-            P1orP2 = p1;
+            IsPlayerOne = p1;
         }
 
         #endregion

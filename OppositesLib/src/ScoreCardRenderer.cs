@@ -81,7 +81,7 @@ namespace OppositesLib
 
             // Flipped text is used only for the human second player in single-player mode. It is
             // drawn rotated 180° for the opposite side.
-            FlipText = ScoreCard.IsSinglePlayer && !ScoreCard.P1orP2 && !ScoreCard.IsAi;
+            FlipText = ScoreCard.IsSinglePlayer && !ScoreCard.IsPlayerOne && !ScoreCard.IsAi;
             if (FlipText)
             {
                 NormalText.SpriteEffects = SpriteEffects.FlipHorizontally | SpriteEffects.FlipVertically;

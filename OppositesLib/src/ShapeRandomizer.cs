@@ -30,12 +30,12 @@ namespace OppositesLib
         public ShapeRandomizer(EDirection dropDirection, bool brickCheck, int width, int height)
         {
             // One less than the enum count is passed as the shape count. The history is primed
-            // with 6 and 4 before any draw.
+            // with Z and S before any draw.
             Bag = new RandomBag(Enum.GetValues(typeof (EShapeType)).Length - 1, 4, 6);
-            Bag.AddShapeToHistory(6);
-            Bag.AddShapeToHistory(4);
-            Bag.AddShapeToHistory(6);
-            Bag.AddShapeToHistory(4);
+            Bag.AddShapeToHistory((int) EShapeType.ST_Z);
+            Bag.AddShapeToHistory((int) EShapeType.ST_S);
+            Bag.AddShapeToHistory((int) EShapeType.ST_Z);
+            Bag.AddShapeToHistory((int) EShapeType.ST_S);
 
             BrickCheck = brickCheck;
             DropDirection = dropDirection;
