@@ -42,8 +42,6 @@ namespace Opposites
         {
             base.LoadContent();
 
-            var titleSafeArea = Resolution.TitleSafeArea;
-
             // A 1x1 white texture that DrawGameField stretches and tints into each cell.
             BlocksTexture = new Texture2D(ScreenManager.GraphicsDevice, 1, 1, false, SurfaceFormat.Color);
             BlocksTexture.SetData(new[] { Color.White });

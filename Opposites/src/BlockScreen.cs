@@ -41,14 +41,14 @@ namespace Opposites
         {
             base.LoadContent();
 
-            var titleSafeArea = Resolution.ScreenArea;
+            var screenArea = Resolution.ScreenArea;
 
             // Sizes come from the screen's opposite dimension (width from height and height from
             // width). On 1080x1920 a width is 137 and up to 137+192, a height 77 and up to 77+108.
-            MinBlockWidth = titleSafeArea.Height / 14;
-            MaxBlockWidth = titleSafeArea.Height / 10;
-            MinBlockHeight = titleSafeArea.Width / 14;
-            MaxBlockHeight = titleSafeArea.Width / 10;
+            MinBlockWidth = screenArea.Height / 14;
+            MaxBlockWidth = screenArea.Height / 10;
+            MinBlockHeight = screenArea.Width / 14;
+            MaxBlockHeight = screenArea.Width / 10;
 
             View = Resolution.ScreenArea;
 
@@ -87,7 +87,7 @@ namespace Opposites
 
         private BackgroundBlock RandomBlock()
         {
-            var rect = new BackgroundBlock
+            var block = new BackgroundBlock
             {
                 _rect =
                 {
@@ -100,19 +100,19 @@ namespace Opposites
             };
             // Position keeps the fractional x as a float, because Rectangle.X holds only integers
             // and small per-frame moves would be lost.
-            rect.Position = rect.Rect.X;
-            rect.Direction = Random.Next()%2 == 0 ? RandomSpeed() : -RandomSpeed();
-            return rect;
+            block.Position = block.Rect.X;
+            block.Direction = Random.Next()%2 == 0 ? RandomSpeed() : -RandomSpeed();
+            return block;
         }
 
-        private void UpdateRectangles(List<BackgroundBlock> rRectangleList, GameTime currentTime)
+        private void UpdateRectangles(List<BackgroundBlock> blocks, GameTime currentTime)
         {
             // Uses only the Milliseconds part of elapsed time, so a frame of a second or longer
             // loses its whole seconds.
             var dt = currentTime.ElapsedGameTime.Milliseconds/1000.0f;
-            for (var i = 0; i < rRectangleList.Count; ++i)
+            for (var i = 0; i < blocks.Count; ++i)
             {
-                var item = rRectangleList[i];
+                var item = blocks[i];
 
                 item.Position = item.Position + item.Direction * dt;
                 item._rect.X = (int)item.Position;
@@ -120,8 +120,8 @@ namespace Opposites
                 // View.Width and not View.Right.
                 if (item.Rect.X + item.Rect.Width < View.X || item.Rect.X > View.Width)
                 {
-                    rRectangleList[i] = RandomBlock();
-                    item = rRectangleList[i];
+                    blocks[i] = RandomBlock();
+                    item = blocks[i];
                     if (Random.Next() % 2 == 0)
                     {
                         // Respawns just off the left edge, moving right, or just inside the right

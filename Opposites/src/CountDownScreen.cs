@@ -65,8 +65,7 @@ namespace Opposites
                 // Raises the text by half its scaled height so the digit sits centred on the safe
                 // area.
                 titlePosition.Y -= GameFont.Font.MeasureString(text).Y * fontScale * 0.50f;
-                var spriteBatch = ScreenManager.SpriteBatch;
-                GameFont.Write(text, titlePosition, FontBuddyLib.Justify.Center, fontScale, textColor, spriteBatch, Time);
+                GameFont.Write(text, titlePosition, FontBuddyLib.Justify.Center, fontScale, textColor, ScreenManager.SpriteBatch, Time);
             }
 
             ScreenManager.SpriteBatchEnd();

@@ -55,13 +55,11 @@ namespace Opposites
             bool isNewHigh = OppositesHighScoreTable.CheckForHighScores(CombinedScoreCard, highScores);
             // A player is flagged dontCare only if neither their own card nor the combined card
             // makes the high score table.
-            bool p1Bonus = !OppositesHighScoreTable.CheckForHighScores(Player1.ScoreCard, highScores) && !isNewHigh;
-            bool p2Bonus = !OppositesHighScoreTable.CheckForHighScores(Player2.ScoreCard, highScores) && !isNewHigh;
+            bool p1DontCare = !OppositesHighScoreTable.CheckForHighScores(Player1.ScoreCard, highScores) && !isNewHigh;
+            bool p2DontCare = !OppositesHighScoreTable.CheckForHighScores(Player2.ScoreCard, highScores) && !isNewHigh;
 
-            CreatePlayerInitials(Player1, true, p1Bonus);
-            CreatePlayerInitials(Player2, false, p2Bonus);
-
-            var titleSafeArea = Resolution.TitleSafeArea;
+            CreatePlayerInitials(Player1, true, p1DontCare);
+            CreatePlayerInitials(Player2, false, p2DontCare);
 
             // Player one sits on the lower quarter and player two on the upper, matching the two
             // sides of the board.
@@ -94,8 +92,8 @@ namespace Opposites
             {
                 // Reuses the initials this side last saved, defaulting to "AAA". The indexing
                 // assumes a stored value has at least three characters.
-                var Initials = SimpleStorage.EditGroup("high scores").Get(p1 ? "p1" : "p2") ?? "AAA";
-                playerInitials = new PlayerInitials(p1, this, new[] { Initials[0], Initials[1], Initials[2] }, dontCare, false);
+                var initials = SimpleStorage.EditGroup("high scores").Get(p1 ? "p1" : "p2") ?? "AAA";
+                playerInitials = new PlayerInitials(p1, this, new[] { initials[0], initials[1], initials[2] }, dontCare, false);
             }
             else
             {

@@ -71,10 +71,10 @@ namespace Opposites
             // from the previous game.
             Listener.Reset();
 
-            Palantir.Analytics.IAnalytics service = ScreenManager.Game.Services.GetService<IAnalytics>() as GameAnalytics;
+            GameAnalytics service = ScreenManager.Game.Services.GetService<IAnalytics>() as GameAnalytics;
             if (service != null)
             {
-                ((GameAnalytics)service).StartGame(SinglePlayer);
+                service.StartGame(SinglePlayer);
             }
 
             GameFont = Content.Load<SpriteFont>("Fonts\\FredokaOne24");
@@ -129,10 +129,10 @@ namespace Opposites
             // Both renderers need Players, so AddPlayers must run first.
             AddP2ScoreCardRenderer();
 
+            // IsGameOver is cleared here because InitGame can run again on the same screen.
+            IsGameOver = false;
             // Reset time.  Without this, you start in the point
             // where the loading or transition started.
-            IsGameOver = false;
-            // IsGameOver is cleared here because InitGame can run again on the same screen.
             this.ScreenManager.Game.ResetElapsedTime();
         }
 
@@ -247,7 +247,7 @@ namespace Opposites
                 }
             }
 
-            // Reset the combiner multiplier if any of the players combos are reset
+            // Reset the combined multiplier if any of the players combos are reset
             CombinedScoreCard.ResetCombinedMultiplier(Players[0].ScoreCard.Multiplier, Players[1].ScoreCard.Multiplier);
         }
 
@@ -257,7 +257,7 @@ namespace Opposites
 
             IsGameOver = true;
 
-            #region Notify Analystics
+            #region Notify Analytics
             // Notify analytics of the game ending which will save down for later
             // sending to the server
             GameAnalytics analytics = ScreenManager.Game.Services.GetService<IAnalytics>() as GameAnalytics;

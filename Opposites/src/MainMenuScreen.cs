@@ -173,8 +173,6 @@ namespace Opposites
                 TransitionObject = new WipeTransitionObject(TransitionWipeType.VertUpper, null),
             };
 
-            RelativeLayout bannerAndTextLayout = titleLayout;
-
             Image banner = new Image(Content.Load<Texture2D>("TitleBanner"))
             {
                 Horizontal = HorizontalAlignment.Center,
@@ -184,7 +182,7 @@ namespace Opposites
                 Highlightable = false,
                 PulsateOnHighlight = false,
             };
-            bannerAndTextLayout.AddItem(banner);
+            titleLayout.AddItem(banner);
 
             var labelBuddy = new OppositeTextBuddy()
             {
@@ -205,14 +203,14 @@ namespace Opposites
             };
             // The 55-pixel padding passed to PaddedLayout shifts the title away from the exact
             // centre of the banner.
-            PaddedLayout titleLayout2 = new PaddedLayout(0, 0, 0, 55, title)
+            PaddedLayout paddedTitle = new PaddedLayout(0, 0, 0, 55, title)
             {
                  Horizontal = HorizontalAlignment.Center,
                  Vertical = VerticalAlignment.Center,
                  TransitionObject = new WipeTransitionObject(TransitionWipeType.VertUpper, null),
             };
-            bannerAndTextLayout.AddItem(
-                titleLayout2);
+            titleLayout.AddItem(
+                paddedTitle);
 
             // Done tweaking title junk
 

@@ -107,7 +107,7 @@ namespace Opposites
             {
                 // The flipped player's stack runs right to left, so their first letter still comes
                 // first from their own point of view.
-                StackLayout LettersLayout = new StackLayout(IsFlipped ? StackAlignment.Right : StackAlignment.Left)
+                StackLayout lettersLayout = new StackLayout(IsFlipped ? StackAlignment.Right : StackAlignment.Left)
                 {
                     Horizontal = HorizontalAlignment.Center,
                     Vertical = VerticalAlignment.Center,
@@ -116,26 +116,26 @@ namespace Opposites
 
                 foreach (char initial in StartInitials)
                 {
-                    IScreenItem initialControl = new InitialControl(initial, IsFlipped, drop, Screen, isAI, playerOne) 
+                    var initialControl = new InitialControl(initial, IsFlipped, drop, Screen, isAI, playerOne) 
                     { 
                         Horizontal = HorizontalAlignment.Center, 
                         Vertical = VerticalAlignment.Center,
                     };
-                    InitialControls.Add((InitialControl)initialControl);
-                    LettersLayout.AddItem(initialControl);
+                    InitialControls.Add(initialControl);
+                    lettersLayout.AddItem(initialControl);
                 }
 
                 // The wrapper is sized to the letter stack after all letters have been added, so
                 // the letter row stays centred as a unit.
                 RelativeLayout alignmentLayout = new RelativeLayout()
                 {
-                    Size = LettersLayout.Rect.Size.ToVector2(),
+                    Size = lettersLayout.Rect.Size.ToVector2(),
                     Horizontal = HorizontalAlignment.Center,
                     Vertical = VerticalAlignment.Center,
                     TransitionObject = new WipeTransitionObject(drop),
                 };
 
-                alignmentLayout.AddItem(LettersLayout);
+                alignmentLayout.AddItem(lettersLayout);
 
                 AddItem(alignmentLayout);
             }

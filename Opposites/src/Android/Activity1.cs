@@ -112,8 +112,8 @@ namespace Opposites.Android
 
     public class MainApplication : global::Android.App.Application
     {
-        public MainApplication(IntPtr handle, global::Android.Runtime.JniHandleOwnership transer)
-          : base(handle, transer)
+        public MainApplication(IntPtr handle, global::Android.Runtime.JniHandleOwnership transfer)
+          : base(handle, transfer)
         {
         }
 
