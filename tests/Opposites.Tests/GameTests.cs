@@ -18,9 +18,9 @@ using Xunit;
 namespace Opposites.Tests
 {
     /// <summary>
-    /// The game's jobs, driven through Game1's own screens by taps.
+    /// What the game does, driven through Game1's own screens by taps.
     /// </summary>
-    public class GameJobTests
+    public class GameTests
     {
         private static readonly Vector2 Centre = Resolution.ScreenArea.Center.ToVector2();
 
