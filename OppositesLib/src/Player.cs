@@ -250,7 +250,7 @@ namespace OppositesLib
                     GameSounds.PlaySound(BrickCheck ? GameSounds.place_deep : GameSounds.place);
                     break;
                 case EGameSound.tetris:
-                    GameSounds.PlaySound(BrickCheck ? GameSounds.tetris : GameSounds.tetris);
+                    GameSounds.PlaySound(GameSounds.tetris);
                     break;
 
             }
